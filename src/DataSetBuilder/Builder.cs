@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using JSON.DataTableConverter;
+
+namespace JSON.DataTableConverter
+{
+    public static class Builder
+    {
+        public static DataSet Create(params IBuilderItem[] datas)
+        {
+            DataSet ds = new DataSet();
+            ds.BeginInit();//设置开始修改DataSet
+
+            foreach (var item in datas)//循环遍历DataSet需要创建的表
+            {
+                DataTableAttribute tableAttribute = item.ItemType.GetCustomAttributes(typeof(DataTableAttribute), true).FirstOrDefault() as DataTableAttribute;
+                if (tableAttribute != null)//判断传入的类型是否标记了DataTableAttribute
+                {
+                    DataTable dt = new DataTable(tableAttribute.Name);
+                    dt.BeginInit();//事前开始修改DataTable
+
+                    List<KeyValuePair<DataColumn, System.Reflection.PropertyInfo>> _map = new List<KeyValuePair<DataColumn, System.Reflection.PropertyInfo>>();
+
+                    System.Reflection.PropertyInfo[] propertyInfos = item.ItemType.GetProperties();
+                    List<DataColumn> primaryKeyList = new List<DataColumn>();
+                    foreach (var propertyInfo in propertyInfos)//循环遍历DataTable需要创建的列
+                    {
+                        DataColumnAttribute columnAttribute = propertyInfo.GetCustomAttributes(typeof(DataColumnAttribute), true).FirstOrDefault() as DataColumnAttribute;
+                        if (columnAttribute != null)//判断传入的propertyInfo是否为DataColumn类型
+                        {
+                            Type propertyType = propertyInfo.PropertyType;
+
+                            //判断当前字段类型是否是Nullable
+                            if (propertyType.IsGenericType && propertyType.GetGenericTypeDefinition() == typeof(Nullable<>))
+                            {
+                                propertyType = propertyType.GetGenericArguments()[0];
+                            }
+
+                            DataColumn column = new DataColumn(columnAttribute.Name);
+                            column.DataType = propertyType;
+                            dt.Columns.Add(column);
+
+                            if (columnAttribute.IsPrimaryKey)
+                            {
+                                primaryKeyList.Add(column);
+                            }
+
+                            _map.Add(new KeyValuePair<DataColumn, System.Reflection.PropertyInfo>(column, propertyInfo));
+
+                        }
+                    }
+
+                    //如果设置了主键添加主键
+                    if (primaryKeyList.Count > 0)
+                    {
+                        dt.PrimaryKey = primaryKeyList.ToArray();
+                    }
+
+                    //循环行
+                    foreach (var clas in item)
+                    {
+                        DataRow row = dt.NewRow();
+                        foreach (var m_item in _map)
+                        {
+                            var value = m_item.Value.GetValue(clas, null);
+                            if (value != null)
+                            {
+                                row[m_item.Key] = value;
+                            }
+                        }
+                        dt.Rows.Add(row);
+                    }
+
+                    dt.EndInit();//设置完成修改DataTable
+                    ds.Tables.Add(dt);
+
+                    //设置表关系
+                    DataRelationAttribute relationAttribute = item.ItemType.GetCustomAttributes(typeof(DataRelationAttribute), true).FirstOrDefault() as DataRelationAttribute;
+                    if (relationAttribute != null)
+                    {
+                        DataRelation relation = new DataRelation(relationAttribute.Name, ds.Tables[relationAttribute.ParentTable].Columns[relationAttribute.ParentColumn], dt.Columns[relationAttribute.ChildColumn]);
+                        ds.Relations.Add(relation);
+                    }
+                }
+                else
+                {
+                    throw new ArgumentException("类型必须添加DataTableAttribute属性");
+                }
+            }
+
+            return ds;
+        }
+    }
+}
