@@ -90,6 +90,7 @@ namespace JSON.DataTableConverter
                 }
             }
 
+            ds.EndInit();//设置完成修改DataSet
             return ds;
         }
     }

@@ -66,6 +66,7 @@ namespace JSON.DataTableConverter.Tests
         {
             DataSet ds = Builder.Create(People());
 
+            Assert.True(ds.IsInitialized);
             DataTable dt = Assert.Single(ds.Tables.Cast<DataTable>());
             Assert.Equal("Person", dt.TableName);
             Assert.Equal(new[] { "Id", "Name", "Age" }, dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
