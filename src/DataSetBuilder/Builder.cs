@@ -12,6 +12,7 @@ namespace JSON.DataTableConverter
         {
             DataSet ds = new DataSet();
             ds.BeginInit();//设置开始修改DataSet
+            List<KeyValuePair<DataRelationAttribute, DataTable>> relationList = new List<KeyValuePair<DataRelationAttribute, DataTable>>();
 
             foreach (var item in datas)//循环遍历DataSet需要创建的表
             {
@@ -76,18 +77,24 @@ namespace JSON.DataTableConverter
                     dt.EndInit();//设置完成修改DataTable
                     ds.Tables.Add(dt);
 
-                    //设置表关系
+                    //记录表关系，所有表创建后再设置
                     DataRelationAttribute relationAttribute = item.ItemType.GetCustomAttributes(typeof(DataRelationAttribute), true).FirstOrDefault() as DataRelationAttribute;
                     if (relationAttribute != null)
                     {
-                        DataRelation relation = new DataRelation(relationAttribute.Name, ds.Tables[relationAttribute.ParentTable].Columns[relationAttribute.ParentColumn], dt.Columns[relationAttribute.ChildColumn]);
-                        ds.Relations.Add(relation);
+                        relationList.Add(new KeyValuePair<DataRelationAttribute, DataTable>(relationAttribute, dt));
                     }
                 }
                 else
                 {
                     throw new ArgumentException("类型必须添加DataTableAttribute属性");
                 }
+            }
+
+            //设置表关系，父表可以在子表之后传入
+            foreach (var relationItem in relationList)
+            {
+                DataRelation relation = new DataRelation(relationItem.Key.Name, ds.Tables[relationItem.Key.ParentTable].Columns[relationItem.Key.ParentColumn], relationItem.Value.Columns[relationItem.Key.ChildColumn]);
+                ds.Relations.Add(relation);
             }
 
             ds.EndInit();//设置完成修改DataSet

@@ -94,12 +94,13 @@ namespace JSON.DataTableConverter.Tests
         [Fact]
         public void Create_LinksChildTableToParent()
         {
-            DataSet ds = Builder.Create(People(), new BuilderItem<Pet>(new List<Pet>
+            BuilderItem<Pet> pets = new BuilderItem<Pet>(new List<Pet>
             {
                 new Pet { Name = "猫", OwnerId = 1 },
                 new Pet { Name = "鱼", OwnerId = 2 },
                 new Pet { Name = "狗", OwnerId = 1 }
-            }));
+            });
+            DataSet ds = Builder.Create(People(), pets);
 
             DataRelation relation = ds.Relations["PersonPet"];
             Assert.Same(ds.Tables["Person"].Columns["Id"], Assert.Single(relation.ParentColumns));
@@ -107,6 +108,10 @@ namespace JSON.DataTableConverter.Tests
             DataRowCollection parents = ds.Tables["Person"].Rows;
             Assert.Equal(new[] { "猫", "狗" }, parents[0].GetChildRows(relation).Select(r => r["Name"]));
             Assert.Equal(new[] { "鱼" }, parents[1].GetChildRows(relation).Select(r => r["Name"]));
+
+            // 子表在父表之前传入时也要建立关系
+            DataSet reversed = Builder.Create(pets, People());
+            Assert.Equal(new[] { "猫", "狗" }, reversed.Tables["Person"].Rows[0].GetChildRows("PersonPet").Select(r => r["Name"]));
         }
 
         [Fact]
