@@ -22,7 +22,7 @@ namespace JSON.DataTableConverter
                     DataTable dt = new DataTable(tableAttribute.Name);
                     dt.BeginInit();//事前开始修改DataTable
 
-                    List<KeyValuePair<DataColumn, System.Reflection.PropertyInfo>> _map = new List<KeyValuePair<DataColumn, System.Reflection.PropertyInfo>>();
+                    List<KeyValuePair<DataColumn, System.Reflection.PropertyInfo>> columnMap = new List<KeyValuePair<DataColumn, System.Reflection.PropertyInfo>>();
 
                     System.Reflection.PropertyInfo[] propertyInfos = item.ItemType.GetProperties();
                     List<DataColumn> primaryKeyList = new List<DataColumn>();
@@ -48,7 +48,7 @@ namespace JSON.DataTableConverter
                                 primaryKeyList.Add(column);
                             }
 
-                            _map.Add(new KeyValuePair<DataColumn, System.Reflection.PropertyInfo>(column, propertyInfo));
+                            columnMap.Add(new KeyValuePair<DataColumn, System.Reflection.PropertyInfo>(column, propertyInfo));
 
                         }
                     }
@@ -60,15 +60,15 @@ namespace JSON.DataTableConverter
                     }
 
                     //循环行
-                    foreach (var clas in item)
+                    foreach (var entity in item)
                     {
                         DataRow row = dt.NewRow();
-                        foreach (var m_item in _map)
+                        foreach (var mapItem in columnMap)
                         {
-                            var value = m_item.Value.GetValue(clas, null);
+                            var value = mapItem.Value.GetValue(entity, null);
                             if (value != null)
                             {
-                                row[m_item.Key] = value;
+                                row[mapItem.Key] = value;
                             }
                         }
                         dt.Rows.Add(row);
